@@ -1,0 +1,211 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PayManager : MonoBehaviour
+{
+    public static PayManager _instance;
+    void Awake()
+    {
+        print("==Awake==");
+        print(_instance);
+
+        if (_instance == null)
+        {
+            _instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+
+        }
+        DontDestroyOnLoad(gameObject);
+        if (PlayerPrefs.GetInt("isorderCrash")==1)
+        {
+            PlayerPrefs.SetInt("isorderCrash", 0);
+            _instance.orderSuccess("");
+        }
+
+    }
+    // Start is called before the first frame update
+    void Start()
+    {
+        int noadpaytype = PlayerPrefs.GetInt("pay_noad");
+        print("===haspaynoad=="+noadpaytype);
+
+        if (noadpaytype == 1)
+        {
+            _instance.hideRemoveAdBt();
+        }
+        if (ADManager._instance.isGuoNei)
+        {
+            _instance.hideRemoveAdBt();
+        }
+        {
+            GameObject obj = gameObject.transform.Find("Canvas").Find("PayTest").gameObject;
+            _instance.payobj = obj;
+            payobj = obj;
+        }
+
+    }
+
+    [HideInInspector]
+   public Dictionary<GameObject, int> noad_bind_object = new Dictionary<GameObject, int>();
+
+    public GameObject adbtn;
+    public GameObject noadtip;
+    GameObject payobj;
+    public void showRemoveAdBt()
+    {
+        if (PlayerPrefs.GetInt("pay_noad") == 1)
+        {
+            _instance.adbtn.SetActive(false);
+            return;
+        }
+        _instance.adbtn.SetActive(true);
+
+    }
+
+    public void hideRemoveAdBt()
+    {
+
+        _instance.adbtn.SetActive(false);
+
+    }
+
+    public void click_showpay()
+    {
+        _instance.noadtip.SetActive(true);
+    }
+
+    public void click_colsepaytip()
+    {
+        _instance.noadtip.SetActive(false);
+    }
+
+    public void clickbtn_noad()
+    {
+         _instance.pay(0, 2.99f, "Remove advertising",()=>{
+             print(_instance.adbtn);
+             print( _instance.adbtn.activeSelf);
+                _instance.adbtn.SetActive(false);
+             _instance.noadtip.SetActive(false);
+             PlayerPrefs.SetInt("pay_noad", 1);
+             _instance.noadSuccess();
+         });
+    }
+
+
+    public void pay1(int id, float price, string gooditem,  System.Action action1)
+    {
+
+        if (_instance.isPay)
+        {
+            if (ADManager._instance.isGuoNei)
+            {
+                ADManager._instance.androidToast("在支付过程中，如果长时间没有响应，退出游戏，重新进入查看支付是否成功");
+            }
+            else
+            {
+                ADManager._instance.androidToast("In the process of payment, if there is no response for a long time, exit the game and re-enter to check whether the payment is successful");
+
+            }      
+            return;
+        }
+        _instance.paycallback = action1;
+        isPay = true;
+    
+        AndroidJavaClass jc = new AndroidJavaClass(ADManager._instance.calssl);
+        jc.CallStatic("pay", id, price, gooditem);
+    }
+
+    public void pay(int id, float price, string gooditem, System.Action action1, System.Action payfalsecb = null)
+    {
+
+        _instance.paycallbackfalse = payfalsecb;
+        _instance.pay1(id, price, gooditem, action1);
+      
+        PlayerPrefs.SetInt("cur_orderid", id);
+        print("==orderSuccess=id="+ PlayerPrefs.GetInt("cur_orderid",0));
+    }
+
+    System.Action<int> register_order_cb;
+    bool hasOrder = false;
+    int hasOrderId;
+    int curid;
+    public void register_ordercb(System.Action<int> rocb)
+    {
+        if(_instance.hasOrder)
+        {
+            rocb(hasOrderId);
+            _instance.hasOrder =false;
+            return;
+        }
+        _instance.register_order_cb = rocb;
+    }
+
+    public void orderCrash()
+    {
+        PlayerPrefs.SetInt("isorderCrash",1);
+    }
+
+    public void orderSuccess(string id)
+    {
+        int order =int.Parse(id);
+        hasOrderId = order;
+        hasOrder = true;
+        if(order == 0)
+        {
+            //Remove advertising
+            _instance.hideRemoveAdBt();
+            _instance.noadtip.SetActive(false);
+            PlayerPrefs.SetInt("pay_noad", 1);
+            _instance.noadSuccess();
+        }
+        else
+        {
+            if(_instance.register_order_cb != null)
+                _instance.register_order_cb(order);
+        }
+        _instance.isPay = false;
+        print("==orderSuccess=id="+id);
+    }
+
+    public void noadSuccess()
+    {
+        foreach (var item in _instance.noad_bind_object)
+        {
+            item.Key.SetActive(false);
+        }
+    }
+
+    public void paySuccess(string id)
+    {
+        _instance.isPay = false;
+        ADManager._instance.androidToast("购买成功");
+        if (GameObject.Find("PayManager")==null)
+        {
+            print("没有找到PayManager");
+            return;
+        }
+        _instance.paycallback();
+
+    }
+
+    public void payFalse(string id)
+    {
+        _instance.isPay = false;
+        ADManager._instance.androidToast("购买失败");
+        
+        print("==payFalse==");
+        if (_instance.paycallbackfalse != null)
+        {
+            _instance.paycallbackfalse();
+
+        }
+
+    }
+    System.Action paycallback;
+    System.Action paycallbackfalse;
+    bool isPay = false;
+
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ToolScript : MonoBehaviour
+{
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "WantedShape")
+        {
+            if (!PlayerController.isEmpty && !GameManager.isSmotther)
+            {
+                PlayerController.isTouchingShape = true;
+            }
+            else
+            {
+                PlayerController.isTouchingShape = false;
+            }
+            if (PlayerController.isEmpty && GameManager.isSmotther)
+            {
+                DiscManager.furnishLeft--;
+                Debug.Log(DiscManager.furnishLeft);
+            }
+        }
+    }
+
+}
