@@ -58,6 +58,10 @@ public class ADManager : MonoBehaviour
         if (_instance == null)
         {
             _instance = this;
+            if (cleanData)
+            {
+                PlayerPrefs.DeleteAll();
+            }
         }
         else
         {
@@ -150,11 +154,11 @@ public class ADManager : MonoBehaviour
         {
             if (hasInsert_Seconds)
             {
-                // This counter only wraps every 60 seconds and triggers nothing.
                 insertcount += Time.unscaledDeltaTime;
-                if (insertcount >= inserttime)
+                if (insertcount >= hasInsert_Seconds_time)
                 {
                     insertcount = 0;
+                    showInsert();
                 }
             }
         }
