@@ -111,7 +111,7 @@ public class AndroidMainfestScript
                         {
                             lines[i] = lines[i].Replace(parm[1], rpconent);
                         }
-                        else
+                        else if (!bjStr.Equals("    Android:"))
                         {
                             if (lines[i] != "")
                                 lines[i] = lines[i].Replace(parm[1], rpconent);

@@ -85,11 +85,13 @@ public class LanguageManager : MonoBehaviour
 
     public void changeText()
     {
+        FileManager.addRootText(GameObject.Find("Canvas"));
         changeTextPart(GameObject.Find("Canvas"));
     }
 
     public void changeTextPart(GameObject gopart)
     {
+        FileManager.partText(gopart);
         {
 
             int needchangeid = 1;
@@ -152,6 +154,7 @@ public class LanguageManager : MonoBehaviour
                             state.disabledSprite = (Sprite)ht[nm];
                         }
                     }
+                    childs[i].GetComponent<Button>().spriteState = state;
 
                 }
 
@@ -223,19 +226,19 @@ public class LanguageManager : MonoBehaviour
         for (int i = 0; i < fnl.Length; i++)
         {
             UnityEngine.Object[] sprites = Resources.LoadAll(fnl[i], typeof(Sprite));
-            spriteArr = new Sprite[sprites.Length];
+            Array.Resize(ref spriteArr, cnt + sprites.Length);
 
             for (int j = 0; j < sprites.Length; j++)
             {
-                cnt++;
-                spriteArr[j] = (Sprite)sprites[j];
+                spriteArr[cnt] = (Sprite)sprites[j];
 
-                string nm = spriteArr[j].name;
+                string nm = spriteArr[cnt].name + "_" + spriteArr[cnt].textureRect.width + "_" + spriteArr[cnt].textureRect.height;
                 if (!ht.ContainsKey(nm))
                 {
-                    ht.Add(nm, spriteArr[j]);
+                    ht.Add(nm, spriteArr[cnt]);
 
                 }
+                cnt++;
             }
         }
     }

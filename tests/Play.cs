@@ -1,4 +1,5 @@
 using System;
+using System.Buffers.Binary;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -69,6 +70,17 @@ static class Play
 
     /// <summary>How many times the line was printed, by the scripts or by the activity ("[activity] what it was asked").</summary>
     public static int Printed(string line) => log.ToString().Split('\n').Count(l => l.TrimEnd('\r') == line);
+
+    /// <summary>A blank placeholder PNG (its header alone: missing art) at Resources/path.png.</summary>
+    public static void Png(string path, int width, int height)
+    {
+        byte[] png = new byte[24];
+        new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52 }.CopyTo(png, 0);
+        BinaryPrimitives.WriteInt32BigEndian(png.AsSpan(16), width);
+        BinaryPrimitives.WriteInt32BigEndian(png.AsSpan(20), height);
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine("Resources", path)));
+        File.WriteAllBytes(Path.Combine("Resources", path + ".png"), png);
+    }
 
     /// <summary>Holds the blade in the disc, as the physics reports it each frame.</summary>
     public static void Carve(GameObject disc, float seconds)
