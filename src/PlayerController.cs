@@ -42,6 +42,10 @@ public class PlayerController : MonoBehaviour {
 		mainCamera = Camera.main;
 		instance = this;
 		isTouchingShape = false;
+		isTool = false;
+		isEmpty = false;
+		isFurnished = false;
+		isPaint = false;
 		oneTime = true;
 	}
 

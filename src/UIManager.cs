@@ -97,7 +97,11 @@ public class UIManager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The popup flies from spawnPos to the score, which gets its point when it arrives.
+	/// </summary>
 	public void InstantiateScorePopup(Vector3 spawnPos) {
-		
+		GameObject popup = Instantiate(scorePopup, spawnPos, Quaternion.identity, canvas);
+		popup.GetComponent<CollectedPopup>().target = scoreAnim.transform;
 	}
 }

@@ -32,6 +32,7 @@ public class collisionDetection : MonoBehaviour
                 if (PlayerController.pointTimeTimer >= PlayerController.instance.pointTime)
                 {
                     PlayerController.pointTimeTimer = 0;
+                    UIManager.instance.InstantiateScorePopup(other.transform.position);
                 }
             }
             PlayerController.safeTimeTimer = 0f;
