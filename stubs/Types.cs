@@ -124,7 +124,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
+        public static void Log(object message) => Console.WriteLine(message ?? "Null");
     }
 
     public static class Gizmos
