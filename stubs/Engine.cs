@@ -30,6 +30,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             GameObject copy = Copy((GameObject)(Object)original);
+            copy.name += "(Clone)";
             copy.transform.position = position;
             copy.transform.SetParent(parent);
             return (T)(Object)copy;
@@ -62,6 +63,7 @@ namespace UnityEngine
         internal bool kept;
         public string tag = "Untagged";
 
+        /// <summary>Of the component types, only RectTransform is taken: it becomes the object's transform.</summary>
         public GameObject(string name, params Type[] components)
         {
             this.name = name;

@@ -67,10 +67,10 @@ public class GameplayTests
     {
         GameScene scene = StartCarving();
         Play.Carve(Play.Find("DiscManager/Vase/Disc0"), 0.2f);
-        Transform popup = scene.canvas.transform.Find("ScorePopup");
+        Transform popup = scene.canvas.transform.Find("ScorePopup(Clone)");
         Assert.Same(scene.ui.scoreAnim.transform, popup.GetComponent<CollectedPopup>().target);
         Play.Run(1);
-        Assert.Null(scene.canvas.transform.Find("ScorePopup"));
+        Assert.Null(scene.canvas.transform.Find("ScorePopup(Clone)"));
         Assert.Contains("Update", scene.ui.scoreAnim.triggersSet);
     }
 
