@@ -20,11 +20,16 @@ public class GameplayTests
         return scene;
     }
 
-    /// <summary>Every disc carved, the smoother picked and the shape smoothed.</summary>
-    static void CarveAndSmooth()
+    static void CarveEveryDisc()
     {
         for (int i = 0; i < 5; i++) Play.Carve(Play.Find("DiscManager/Vase/Disc" + i), 1.1f);
         Play.Run(0.04f);
+    }
+
+    /// <summary>Every disc carved, the smoother picked and the shape smoothed.</summary>
+    static void CarveAndSmooth()
+    {
+        CarveEveryDisc();
         Play.Click("Canvas/SmootherButton");
         for (int i = 0; i < 3; i++) Play.Find("Smoother").SendMessage("OnTriggerEnter", Wanted);
         Play.Run(0.04f);
@@ -106,8 +111,7 @@ public class GameplayTests
     public void CarvedDiscsShowTheSmootherButtonWhoseSmootherCountsFurnishLeftDown()
     {
         GameScene scene = StartCarving();
-        for (int i = 0; i < 5; i++) Play.Carve(Play.Find("DiscManager/Vase/Disc" + i), 1.1f);
-        Play.Run(0.04f);
+        CarveEveryDisc();
         Assert.True(PlayerController.isEmpty);
         Play.Click("Canvas/SmootherButton");
         Play.Run(0.02f);
