@@ -245,6 +245,7 @@ public class ADManager : MonoBehaviour
     public void showVideo(ADCallback adc, int index)
     {
         action = null;
+        falsecb = null;
         print("==showVideo==");
         ADIndex = index;
         adcallback = adc;
@@ -282,13 +283,14 @@ public class ADManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This overload uses plain delegates; the callback kept from an earlier ADCallback call is not
-    /// cleared and still receives failure and close events.
+    /// This overload uses plain delegates; the callback kept from an earlier ADCallback call is
+    /// cleared, so only this request's delegates receive its events.
     /// </summary>
     public void showVideo(Action action1, Action falsecb = null)
     {
         action = action1;
         this.falsecb = falsecb;
+        adcallback = null;
         if (ggtype == 0)
         {
             onVideoComplete();

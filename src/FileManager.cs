@@ -27,8 +27,8 @@ public class FileManager : MonoBehaviour {
                 if (!addht.ContainsKey(mit) && !IsNumeric(mit)) {
                     addht.Add(mit, "");
                     // Each line is a C# style array entry with an empty middle field and the text
-                    // last.
-                    string savelines = "{\"1.0\",\"\",\"" + mit + "\"},";
+                    // last, escaped as a C# string.
+                    string savelines = "{\"1.0\",\"\",\"" + mit.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"},";
                     WriteFile("E:/languageconfig.txt", savelines);
                 }
             }

@@ -41,6 +41,6 @@ public class Slider : MonoBehaviour
     private void OnMouseDrag()
     {
         Vector3 vec3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        transform.position = new Vector3(vec3.x, vec3.y - 2, vec3.z);
+        transform.position = new Vector3(vec3.x, vec3.y - 2, transform.position.z);
     }
 }

@@ -22,4 +22,12 @@ public class ToolScript : MonoBehaviour
         }
     }
 
+    void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "WantedShape")
+        {
+            PlayerController.isTouchingShape = false;
+        }
+    }
+
 }

@@ -41,7 +41,7 @@ public class GameplayTests
         GameScene scene = Play.Start();
         Input.mousePosition = new Vector3(540 + 192, 960 + 384, 0);
         Play.Run(0.02f);
-        Assert.Equal(new Vector3(1, 0, -10), scene.tool.transform.position);
+        Assert.Equal(new Vector3(1, 0, 0), scene.tool.transform.position);
         Assert.Equal(new Vector3(1, 0, 0), scene.smoother.transform.position);
     }
 
@@ -56,7 +56,7 @@ public class GameplayTests
         ParticleSystem particles = scene.player.eraseParticles;
         Assert.False(particles.isStopped);
         Assert.Equal(new Vector3(0, 90, 0), particles.transform.localEulerAngles);
-        Assert.Equal(new Vector3(1, -2, -10), particles.transform.position);
+        Assert.Equal(new Vector3(1, -2, 0), particles.transform.position);
         disc.SendMessage("OnTriggerExit", Play.Find("Tool/Blade").GetComponent<Collider>());
         Assert.False(PlayerController.erase);
         Play.Run(0.2f);
@@ -80,7 +80,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void TouchingTheWantedShapeForSafeTimeCostsAStarThenGivesHalfASecondOfGrace()
+    public void TouchingTheWantedShapeForSafeTimeCostsAStarThenGivesHalfASecondOfGraceAndLeavingItCostsNone()
     {
         StartCarving();
         Play.Find("Tool/Blade").SendMessage("OnTriggerEnter", Wanted);
@@ -92,6 +92,9 @@ public class GameplayTests
         Assert.True(On("Canvas/Star1/On"));
         Play.Run(0.3f);
         Assert.False(On("Canvas/Star1/On"));
+        Play.Find("Tool/Blade").SendMessage("OnTriggerExit", Wanted);
+        Play.Run(2);
+        Assert.True(On("Canvas/Star0/On"));
     }
 
     [Fact]
