@@ -1,15 +1,15 @@
 using UnityEngine;
 
 public class Music : MonoBehaviour {
-	public static Music instane;
+	public static Music instance;
 
 	/// <summary>
 	/// Keeps the first instance across scene loads; later copies destroy their own object.
 	/// </summary>
 	private void Awake() {
-		if (instane == null) {
-			instane = this;
-		} else if (instane != this) {
+		if (instance == null) {
+			instance = this;
+		} else if (instance != this) {
 			Destroy(gameObject);
 		}
 		DontDestroyOnLoad(gameObject);

@@ -13,7 +13,7 @@ public class StartTests
         Assert.Same(scene.pay, PayManager._instance);
         Assert.Same(scene.language, LanguageManager._instance);
         Assert.Same(scene.sound, SoundManager.instance);
-        Assert.Same(scene.music, Music.instane);
+        Assert.Same(scene.music, Music.instance);
         Assert.Same(scene.ui, UIManager.instance);
         Assert.Same(scene.game, GameManager.instance);
         Assert.Same(scene.player, PlayerController.instance);
@@ -35,7 +35,7 @@ public class StartTests
         Assert.Same(first.ads, ADManager._instance);
         Assert.Same(first.pay, PayManager._instance);
         Assert.Same(first.language, LanguageManager._instance);
-        Assert.Same(first.music, Music.instane);
+        Assert.Same(first.music, Music.instance);
         Assert.True(first.ads && first.music && !second.ads && !second.pay && !second.language && !second.music);
         Assert.True(!first.ui && second.ui);
         Assert.Same(second.ui, UIManager.instance);
