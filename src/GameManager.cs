@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class GameManager : MonoBehaviour {
 
 	public static GameManager instance;
-	public static bool isSmotther;
+	public static bool isSmoother;
 
 	public enum GameState { PreGame, Game, Over }
 	public GameState gameState = GameState.PreGame;
@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour {
 
 	private void Awake() {
 		instance = this;
-		isSmotther = false;
+		isSmoother = false;
 	}
 
 	private void Start() {
@@ -52,6 +52,6 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void SmootherActive() {
-		isSmotther = true;
+		isSmoother = true;
 	}
 }

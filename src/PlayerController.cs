@@ -60,7 +60,7 @@ public class PlayerController : MonoBehaviour {
 			DiscManager.shp1.SetActive(true);
 		}
 		UIManager.instance.smootherBtn.SetActive(isEmpty);
-		if (GameManager.isSmotther) {
+		if (GameManager.isSmoother) {
 			UIManager.instance.buttons.SetActive(false);
 		}
 		// Painting runs once every furnish step is done while the tool is active on an empty

@@ -6,7 +6,7 @@ public class ToolScript : MonoBehaviour
     {
         if (other.tag == "WantedShape")
         {
-            if (!PlayerController.isEmpty && !GameManager.isSmotther)
+            if (!PlayerController.isEmpty && !GameManager.isSmoother)
             {
                 PlayerController.isTouchingShape = true;
             }
@@ -14,7 +14,7 @@ public class ToolScript : MonoBehaviour
             {
                 PlayerController.isTouchingShape = false;
             }
-            if (PlayerController.isEmpty && GameManager.isSmotther)
+            if (PlayerController.isEmpty && GameManager.isSmoother)
             {
                 DiscManager.furnishLeft--;
                 Debug.Log(DiscManager.furnishLeft);

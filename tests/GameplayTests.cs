@@ -118,7 +118,7 @@ public class GameplayTests
         Assert.True(PlayerController.isEmpty);
         Play.Click("Canvas/SmootherButton");
         Play.Run(0.02f);
-        Assert.True(GameManager.isSmotther);
+        Assert.True(GameManager.isSmoother);
         Assert.False(On("Canvas/Buttons"));
         Play.Find("Smoother").SendMessage("OnTriggerEnter", Wanted);
         Assert.Equal(scene.discs.furnishCount - 1, DiscManager.furnishLeft);
