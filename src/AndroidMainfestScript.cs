@@ -7,14 +7,14 @@ public class AndroidMainfestScript
 {
     private static AndroidMainfestScript _instance;
     public bool islandscape = AndroidMainfestConfig.islandscape;
-    public string companeName = AndroidMainfestConfig.companeName;
+    public string companyName = AndroidMainfestConfig.companyName;
     public string productName = AndroidMainfestConfig.productName;
     public string packageName = AndroidMainfestConfig.packageName;
-    public string umentKey = AndroidMainfestConfig.umentKey;
+    public string umengKey = AndroidMainfestConfig.umengKey;
 
     public string chinese_productName = AndroidMainfestConfig.chinese_productName;
     public string chinese_packageName = AndroidMainfestConfig.chinese_packageName;
-    public string chinese_umentKey = AndroidMainfestConfig.chinese_umentKey;
+    public string chinese_umengKey = AndroidMainfestConfig.chinese_umengKey;
 
 
     /// <summary>
@@ -39,10 +39,10 @@ public class AndroidMainfestScript
     /// Rewrites the quoted value on each manifest line holding the key; the orientation goes into
     /// the first quoted value after the attribute.
     /// </summary>
-    public void init_pkg_value(string packageName, string umentKey)
+    public void init_pkg_value(string packageName, string umengKey)
     {
         ReplaceValue(fpath, "Package_Name", "android:value=\"", "\"", packageName);
-        ReplaceValue(fpath, "UMENG_APPKEY", "android:value=\"", "\"", umentKey);
+        ReplaceValue(fpath, "UMENG_APPKEY", "android:value=\"", "\"", umengKey);
         if (islandscape)
         {
             ReplaceValue(fpath, "android:screenOrientation", "\"", "\"", "landscape");
@@ -52,14 +52,14 @@ public class AndroidMainfestScript
             ReplaceValue(fpath, "android:screenOrientation", "\"", "\"", "portrait");
         }
     }
-    public void init_pkg_value1(string gamename, string company, string pacakagename)
+    public void init_pkg_value1(string gamename, string company, string packagename)
     {
 
         ReplaceValue1(fpath1, "companyName", ": ", company);
         ReplaceValue1(fpath1, "productName", ": ", gamename);
         // The leading spaces target the Android entry under applicationIdentifier in the settings
         // file.
-        ReplaceValue1(fpath1, "    Android:", ": ", pacakagename);
+        ReplaceValue1(fpath1, "    Android:", ": ", packagename);
         ReplaceValue1(fpath1, "bundleVersion", ": ", "1.0");
         ReplaceValue1(fpath1, "AndroidBundleVersionCode", ": ", "1");
 
