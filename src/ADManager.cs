@@ -102,8 +102,6 @@ public class ADManager : MonoBehaviour
         banerobj = transform.Find("Canvas").Find("ADTest").Find("bannerTest").gameObject;
         videoobj = transform.Find("Canvas").Find("ADTest").Find("videoTest").gameObject;
         entergameCenter = transform.Find("Canvas").Find("ADTest").Find("gameCenterDialog").gameObject;
-        int x = Screen.width;
-        int y = Screen.height;
         float t = banerobj.GetComponent<RectTransform>().rect.height;
 
         // Puts the banner test object on the bottom screen edge by raising it half its height.
@@ -170,7 +168,6 @@ public class ADManager : MonoBehaviour
         for (int i = 0; i < times.Count; i++)
         {
             Action key = keys[i];
-            float a = times[keys[i]];
             times[key] = times[key] - Time.unscaledDeltaTime;
             if (times[keys[i]] <= 0)
             {

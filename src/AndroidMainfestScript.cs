@@ -72,10 +72,9 @@ public class AndroidMainfestScript
     public void ReplaceValue(string fpath, string bjStr, string bfStr, string afStr, string rpconent)
     {
         Debug.Log(rpconent);
-        string path = fpath;
-        if (File.Exists(path))
+        if (File.Exists(fpath))
         {
-            string[] lines = File.ReadAllLines(path);
+            string[] lines = File.ReadAllLines(fpath);
             for (int i = 0; i < lines.Length; i++)
             {
                 string oldLine = lines[i];
@@ -85,18 +84,17 @@ public class AndroidMainfestScript
 
                 }
             }
-            File.WriteAllLines(path, lines);
+            File.WriteAllLines(fpath, lines);
 
         }
     }
     public void ReplaceValue1(string fpath, string bjStr, string fgf, string rpconent)
     {
         Debug.Log(rpconent);
-        string path = fpath;
         string lastoldLine = "";
-        if (File.Exists(path))
+        if (File.Exists(fpath))
         {
-            string[] lines = File.ReadAllLines(path);
+            string[] lines = File.ReadAllLines(fpath);
             for (int i = 0; i < lines.Length; i++)
             {
                 string oldLine = lines[i];
@@ -121,7 +119,7 @@ public class AndroidMainfestScript
                 // The previous line is kept so the Android entry is recognised by its parent key.
                 lastoldLine = lines[i];
             }
-            File.WriteAllLines(path, lines);
+            File.WriteAllLines(fpath, lines);
 
         }
 
@@ -142,11 +140,8 @@ public class AndroidMainfestScript
         string oldhou1 = oldhou.Substring(index1 + bfStr.Length, (oldhou.Length - (index1 + bfStr.Length)));
 
         int index2 = oldhou1.IndexOf(afStr);
-        string oldqian2 = oldhou1.Substring(0, index2);
-        oldqian2 = rpconent;
         string oldhou2 = oldhou1.Substring(index2, (oldhou1.Length - index2));
-        string lastresult2 = oldqian + oldqian1 + oldqian2 + oldhou2;
-        return lastresult2;
+        return oldqian + oldqian1 + rpconent + oldhou2;
     }
 
 
